@@ -48,6 +48,18 @@ public abstract class SceneTest
         return seconds;
     }
 
+    /// <summary>
+    /// Runs frames until the condition holds, five seconds at most.
+    /// </summary>
+    protected static void Until(Func<bool> condition)
+    {
+        for (int frame = 0; frame < 300 && !condition(); frame++)
+        {
+            Host.Frame();
+        }
+        Assert.True(condition());
+    }
+
     protected void Sounds()
     {
         var go = new GameObject("AudioManager");
@@ -65,7 +77,7 @@ public abstract class SceneTest
     /// The player scene of the jobs: the player over a long ground, its pause screen, the main
     /// camera and the sounds; the player lands before the test goes on.
     /// </summary>
-    protected void PlayerScene(float x = 0, float y = 1.5f)
+    protected void PlayerScene(float x = 0, float y = 1.5f, float settle = 1)
     {
         Sounds();
         Box("Ground", 0, -0.5f, 40).layer = GroundLayer;
@@ -108,6 +120,6 @@ public abstract class SceneTest
         player.dashForce = 15;
         player.coolDown = 0.3f;
         player.superDashMultiplier = 2;
-        Seconds(1);
+        Seconds(settle);
     }
 }

@@ -261,6 +261,7 @@ namespace MainGame {
             isCrouching = IsCrouch();
             isFalling = IsFall();
             isWall = IsWall();
+            PlayerXDirection();
 
             rbVelocity = rb.velocity;
 
