@@ -20,13 +20,11 @@ namespace UnityEngine.InputSystem
         public InputAction(string name, InputActionType type = InputActionType.Button, string binding = null)
         {
             this.name = name;
-            this.type = type;
             this.binding = binding;
             all.Add(this);
         }
 
         public string name { get; }
-        public InputActionType type { get; }
         public bool enabled { get; private set; }
         public event Action<CallbackContext> started, performed, canceled;
 

@@ -71,7 +71,6 @@ namespace UnityEngine
         public string state { get; private set; }
 
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
         public void Play(string stateName) => state = stateName;
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => state = stateName;
     }
@@ -81,11 +80,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps whether its clip is playing and the clips played once.
+    /// Keeps whether it is playing and the clips played once.
     /// </summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public readonly List<AudioClip> played = new List<AudioClip>();
         public bool isPlaying { get; private set; }
 
