@@ -135,6 +135,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var bodies = Object.FindObjectsOfType<Rigidbody2D>();
+            var colliders = Colliders();
             foreach (var body in bodies)
             {
                 body.Step(dt);
@@ -142,9 +143,9 @@ namespace UnityEngine
             var touching = new HashSet<(Collider2D, Collider2D)>();
             foreach (var body in bodies)
             {
-                foreach (var own in Colliders().Where(c => c.gameObject == body.gameObject && !c.isTrigger))
+                foreach (var own in colliders.Where(c => c.gameObject == body.gameObject && !c.isTrigger))
                 {
-                    foreach (var other in Colliders().Where(c => c.gameObject != body.gameObject && !c.isTrigger && Overlap(own, c)))
+                    foreach (var other in colliders.Where(c => c.gameObject != body.gameObject && !c.isTrigger && Overlap(own, c)))
                     {
                         body.PushOut(own, other);
                         touching.Add(Pair(own, other));
@@ -152,7 +153,6 @@ namespace UnityEngine
                 }
             }
             var inside = new HashSet<(Collider2D, Collider2D)>();
-            var colliders = Colliders();
             foreach (var a in colliders)
             {
                 foreach (var b in colliders.Where(b => b.gameObject != a.gameObject && (a.isTrigger || b.isTrigger) && Overlap(a, b)))
