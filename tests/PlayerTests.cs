@@ -227,12 +227,17 @@ public class PlayerTests : SceneTest
     public void KeyPSilencesTheControlsUntilPressedAgain()
     {
         PlayerScene();
+        Host.Move(Stick, Vector2.right);
+        Seconds(0.5f);
         Host.Press(KeyCode.P);
         Host.Frame();
         Tap(A);
         Tap(R3);
+        Seconds(1);
+        Assert.Equal(0, body.velocity.x, 3);
         Assert.Equal(0, Played(audio.jump));
         Assert.NotEqual("Taunt_Animation", animation.animator.state);
+        Host.Move(Stick, Vector2.zero);
         Host.Press(KeyCode.P);
         Host.Frame();
         Tap(R3);

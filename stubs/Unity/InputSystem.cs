@@ -29,7 +29,19 @@ namespace UnityEngine.InputSystem
         public event Action<CallbackContext> started, performed, canceled;
 
         public void Enable() => enabled = true;
-        public void Disable() => enabled = false;
+
+        /// <summary>
+        /// Disabling an action whose control is actuated cancels it; it is at rest afterwards.
+        /// </summary>
+        public void Disable()
+        {
+            if (actuated)
+            {
+                actuated = false;
+                canceled?.Invoke(default);
+            }
+            enabled = false;
+        }
 
         /// <summary>
         /// A control leaving rest starts its actions; each actuated value performs them; back at
