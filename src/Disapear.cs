@@ -38,7 +38,7 @@ public class Disapear : MonoBehaviour
             spriteRenderer.color = Color.Lerp(transparent, present, alpha);
             alpha -= Time.deltaTime;
         }
-        // Each frame below pied starts a new respawn coroutine until alpha is reset to 1.
+        // The first frame below pied makes the platform passable and starts one respawn coroutine.
         if (alpha < pied)
         {
             // Stops the fade once alpha goes under 0.
@@ -46,8 +46,11 @@ public class Disapear : MonoBehaviour
             {
                 col = false;
             }
-            boxCol.isTrigger = true;
-            StartCoroutine( RespawnTime(respawnTime));
+            if (!boxCol.isTrigger)
+            {
+                boxCol.isTrigger = true;
+                StartCoroutine( RespawnTime(respawnTime));
+            }
         }
        
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[SerializeField]
+[System.Serializable]
 // Classes pour stocker les données
 public class DonneesEnnemis
 {

@@ -22,10 +22,10 @@ public class Flyer4 : Flyer
             }
         }
 
-        // Starts a new Delay coroutine every frame until the index resets, so several run and each
-        // sets it back to 0.
+        // Counting past the last waypoint starts one Delay, which sets the index back to 0.
         if (currentWaypointIndex == waypoints.Length)
         {
+            currentWaypointIndex++;
             StartCoroutine(Delay(delay));
         }
     }

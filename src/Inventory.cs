@@ -50,7 +50,7 @@ public class Inventory : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the first filled slot, which need not be the slot that held this item's icon.
+    /// Clears the slot that shows this item's icon.
     /// </summary>
     public void RemoveItem(Item item)
     {
@@ -58,7 +58,7 @@ public class Inventory : MonoBehaviour
         itemList.Remove(item);
         for (int a = 0; a < imageItemUI.Length; a++)
         {
-            if (imageItemUI[a].GetComponent<RawImage>().texture != null)
+            if (imageItemUI[a].GetComponent<RawImage>().texture == item.GetIcone().texture)
             {
                 imageItemUI[a].GetComponent<RawImage>().texture = null;
                 return;
@@ -124,18 +124,18 @@ public class Inventory : MonoBehaviour
         if (e.isScrollWheel)
         {
             
-            // Scrolling moves the cursor left as the index rises; the index is clamped in Update
+            // Scrolling moves the cursor right as the index rises; the index is clamped in Update
             // but the cursor only by x.
             if ( e.delta.y > 0)
             {
                 ItemChoisi +=1;
-               curseur.anchoredPosition -= new Vector2(100, 0);
+               curseur.anchoredPosition += new Vector2(100, 0);
             }
 
             if (e.delta.y < 0)
             {
                 ItemChoisi -= 1;
-                curseur.anchoredPosition += new Vector2(100, 0);
+                curseur.anchoredPosition -= new Vector2(100, 0);
             }
         }
         

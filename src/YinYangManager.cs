@@ -1,6 +1,8 @@
 using System.Collections;
 using UnityEngine;
 
+// Runs after the YinYangs, so their Start has found the renderer before the first switch.
+[DefaultExecutionOrder(1)]
 public class YinYangManager : MonoBehaviour
 {
     [SerializeField]
@@ -33,8 +35,11 @@ public class YinYangManager : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.O))
         {
-            // O starts a new routine without stopping the current one, so pressing it twice runs
-            // two loops and platforms switch twice per tick.
+            // O stops the current routine before starting a new one, so only one loop runs.
+            if (timingRoutine != null)
+            {
+                StopCoroutine(timingRoutine);
+            }
             timingRoutine = StartCoroutine(Timing(tictac));
             Debug.Log("GO");
         }
@@ -52,7 +57,11 @@ public class YinYangManager : MonoBehaviour
         {
             foreach (var yinYang in yinYangs)
             {
-                yinYang.SwitchYinYanG();
+                // A removed YinYang equals null and keeps the look its removal gave back.
+                if (yinYang != null)
+                {
+                    yinYang.SwitchYinYanG();
+                }
             }
 
             // Scaled time, so switching halts while the game is paused.

@@ -161,10 +161,10 @@ public class LevelTests : SceneTest
     [Fact]
     public void YinYangManagerSwitchesOnTimeStopsOnPAndRestartsOnO()
     {
-        var platform = new GameObject("Platform");
-        platform.AddComponent<SpriteRenderer>();
-        var yinYang = platform.AddComponent<YinYang>();
         new GameObject("Manager").AddComponent<YinYangManager>().Set("tictac", 1f);
+        var platform = new GameObject("Platform");
+        var look = platform.AddComponent<SpriteRenderer>();
+        var yinYang = platform.AddComponent<YinYang>();
         Host.Frame();
         Assert.False(yinYang.Yin);
         Seconds(1);
@@ -177,6 +177,9 @@ public class LevelTests : SceneTest
         Assert.False(yinYang.Yin);
         Seconds(1);
         Assert.True(yinYang.Yin);
+        yinYang.RemoveYinYang();
+        Seconds(2.5f);
+        Assert.Equal(Color.white, look.color);
     }
 
     [Fact]
@@ -196,6 +199,9 @@ public class LevelTests : SceneTest
         Seconds(2);
         Assert.False(box.isTrigger);
         Assert.Equal(Color.white, look.color);
+        player.transform.position = new Vector3(0, 4);
+        Seconds(1.1f);
+        Assert.True(box.isTrigger);
     }
 
     [Fact]

@@ -179,17 +179,18 @@ public class PeopleTests : SceneTest
         Host.Frame();
         Assert.True(items[1].activeSelf);
         Assert.Equal(walker.transform.position + new Vector3(1.35f, 0), items[1].transform.position);
-        Assert.Null(slots[0].GetComponent<RawImage>().texture);
+        Assert.Same(icons[0].texture, slots[0].GetComponent<RawImage>().texture);
+        Assert.Null(slots[1].GetComponent<RawImage>().texture);
         Host.Press(KeyCode.E);
         Host.Frame();
         Assert.True(items[0].activeSelf);
 
-        Host.Scroll(-1);
+        Host.Scroll(1);
         Host.Frame();
         Assert.Equal(-50, curseur.anchoredPosition.x);
-        Host.Scroll(1);
+        Host.Scroll(-1);
         Host.Frame();
-        Host.Scroll(1);
+        Host.Scroll(-1);
         Host.Frame(2);
         Assert.Equal(-150, curseur.anchoredPosition.x);
     }

@@ -80,6 +80,21 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
+    public void CoyoteTimeJumpsJustOffTheLedgeOnce()
+    {
+        PlayerScene(18);
+        player.jumpCoyoteTime = 0.15f;
+        Host.Move(Stick, Vector2.right);
+        Until(() => !player.isGround);
+        Seconds(0.05f);
+        Tap(A);
+        Assert.Equal(1, Played(audio.jump));
+        Seconds(0.1f);
+        Tap(A);
+        Assert.Equal(1, Played(audio.jump));
+    }
+
+    [Fact]
     public void DashFollowsTheStickOnceInTheAirAndTheGroundGivesItBack()
     {
         PlayerScene();
@@ -165,10 +180,13 @@ public class PlayerTests : SceneTest
         Host.Release(Grab);
         Seconds(0.1f);
         Assert.True(player.transform.position.y < held.y);
+        Host.Press(Grab);
+        Host.Frame();
         Tap(A);
-        Assert.True(body.velocity.x < 0);
         Assert.False(player.isRight);
         Assert.Equal("WallJump_Animation", animation.animator.state);
+        Seconds(0.1f);
+        Assert.True(body.velocity.x < 0);
     }
 
     [Fact]

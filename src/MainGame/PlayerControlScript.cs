@@ -231,7 +231,6 @@ namespace MainGame {
             jumpBufferTime -= Time.deltaTime;
             lastGroundedTime -= Time.deltaTime;
             lastJumpTime -= Time.deltaTime;
-            jumpCoyoteTime -= Time.deltaTime;
 
             if (Input.GetKeyDown(KeyCode.P)) 
             {
@@ -592,8 +591,8 @@ namespace MainGame {
             if (canJump)
             {
                 // Any of three windows allows a jump: grounded and buffered timers, a buffered
-                // press on ground while not falling, or remaining coyote time.
-                if (lastGroundedTime > 0 && lastJumpTime > 0 && !isJumping || jumpBufferTime > 0 && !isFalling && isGround || jumpCoyoteTime > 0)
+                // press on ground while not falling, or remaining coyote time while not jumping.
+                if (lastGroundedTime > 0 && lastJumpTime > 0 && !isJumping || jumpBufferTime > 0 && !isFalling && isGround || lastGroundedTime > 0 && !isJumping)
                 {
                     Jump();
                 }
@@ -676,6 +675,8 @@ namespace MainGame {
         {
             Debug.Log("wall jump");
             StartCoroutine(bk());
+            // The kick lifts the FreezeAll set by OnWall, keeping rotation locked.
+            rb.constraints = RigidbodyConstraints2D.FreezeRotation;
             // The push goes away from the facing, then Flip turns the player to match.
             rb.AddForce(new Vector2(wallJumpForce.x * (isRight ? -1 : 1), wallJumpForce.y), ForceMode2D.Impulse);
             animationCS.WallJump_Animation();

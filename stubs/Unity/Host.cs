@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pressedKeys = new HashSet<KeyCode>();
         static readonly List<Object> destroyed = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<Type, int> orders = new Dictionary<Type, int>();
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         internal static double clock;
         static double fixedClock;
@@ -231,9 +232,21 @@ namespace UnityEngine
             return !go.destroyed && !go.prefab && go.activeInHierarchy;
         }
 
+        /// <summary>
+        /// The scripts by their DefaultExecutionOrder, then in the order they were added.
+        /// </summary>
         static MonoBehaviour[] Behaviours()
         {
-            return components.OfType<MonoBehaviour>().ToArray();
+            return components.OfType<MonoBehaviour>().OrderBy(b => Order(b.GetType())).ToArray();
+        }
+
+        static int Order(Type type)
+        {
+            if (!orders.TryGetValue(type, out var order))
+            {
+                orders[type] = order = type.GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0;
+            }
+            return order;
         }
 
         static void Call(string message)

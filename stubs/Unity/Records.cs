@@ -5,9 +5,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.All)]
+    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
+    }
+
+    /// <summary>
+    /// A script's place in the order the player loop calls scripts in; lower runs first, 0 unless set.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class DefaultExecutionOrder : Attribute
+    {
+        public readonly int order;
+
+        public DefaultExecutionOrder(int order)
+        {
+            this.order = order;
+        }
     }
 
     public class HeaderAttribute : Attribute
