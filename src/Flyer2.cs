@@ -12,7 +12,7 @@ public class Flyer2 : Flyer
 
     void Update()
     {
-        YES();
+        CountDownDegres();
         sin = Mathf.Sin(degres);
         transform.Translate(Vector3.left * moveSpeed * Time.deltaTime);
         // Sets the world y outright, so the starting height is ignored; the wave is centred on y =
@@ -21,7 +21,7 @@ public class Flyer2 : Flyer
     }
 
 
-    private void YES()
+    private void CountDownDegres()
     {
        
         // degres is used as radians; counting down 1 per second takes a 360 s cycle, about 57

@@ -24,9 +24,9 @@ public class Inventory : MonoBehaviour
     /// </summary>
     [SerializeField] public List<Stack> stack;
     [SerializeField] List<Item> itemList;
-    public void SetListItem(List<Item> listItem2)
+    public void SetListItem(List<Item> listItem)
     {
-        itemList = listItem2;
+        itemList = listItem;
     }
 
     /// <summary>

@@ -303,11 +303,11 @@ namespace MainGame {
                 return;
             }
 
-            MovementNoByMe();
+            Movement();
 
             Friction();
         }
-        void MovementNoByMe()
+        void Movement()
         {
             float targetSpeed = moveInput.x * speed;
             float speedDif = targetSpeed - rb.velocity.x;
@@ -661,7 +661,7 @@ namespace MainGame {
             }
         }
 
-        IEnumerator bk()
+        IEnumerator WallJumpLock()
         {
             isWall = false;
             wallJumping = true;
@@ -674,7 +674,7 @@ namespace MainGame {
         void WallJump()
         {
             Debug.Log("wall jump");
-            StartCoroutine(bk());
+            StartCoroutine(WallJumpLock());
             // The kick lifts the FreezeAll set by OnWall, keeping rotation locked.
             rb.constraints = RigidbodyConstraints2D.FreezeRotation;
             // The push goes away from the facing, then Flip turns the player to match.
@@ -866,9 +866,9 @@ namespace MainGame {
 
         void OnCollisionEnter2D(Collision2D collision)
         {
-            YinYang classYinYang = GetComponent<YinYang>();
+            YinYang playerYinYang = GetComponent<YinYang>();
 
-            if (classYinYang == null)
+            if (playerYinYang == null)
             {
                 return;
             }
@@ -880,7 +880,7 @@ namespace MainGame {
 
             // Touching a YinYang object with a different Yin value kills the player; objects
             // without YinYang are ignored.
-            if (collision.gameObject.GetComponent<YinYang>().Yin != classYinYang.Yin)
+            if (collision.gameObject.GetComponent<YinYang>().Yin != playerYinYang.Yin)
             {
                 animationCS.Death_Animation();
             }
