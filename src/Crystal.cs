@@ -24,7 +24,7 @@ public class Crystal : MonoBehaviour
             } 
             else 
             {
-                sr.color = isCooling ? sr.color = Color.clear : sr.color = Color.white; 
+                sr.color = isCooling ? Color.clear : Color.white; 
             }
         }
     }

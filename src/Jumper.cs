@@ -16,7 +16,7 @@ public class Jumper : MonoBehaviour
         {
             collision.GetComponent<PlayerControlScript>().DashCountReset();
             // Overwrites both axes rather than adding, so every launch has the same strength.
-            collision.GetComponent<PlayerControlScript>().rb.velocity = new Vector2(force.x,force.y);
+            collision.GetComponent<PlayerControlScript>().rb.velocity = force;
             AudioManager.instance.PlaySFX(AudioManager.instance.trump);
         }
 
