@@ -455,7 +455,7 @@ namespace MainGame {
             DashStart(new Vector2(PlayerXDirection(), 0), superDashMultiplier);
             // Duration comes from animationCS.Frame(dashTime).
             yield return new WaitForSeconds(t);
-            rb.gravityScale = 1;
+            rb.gravityScale = gravityScale;
             isDashing = false;
             animationCS.animator.SetBool("isDashing", isDashing);
 
@@ -518,7 +518,7 @@ namespace MainGame {
             // Halving horizontal speed and zeroing vertical ends the dash without carrying its
             // full momentum.
             rb.velocity = new Vector2((rb.velocity.x / 2), 0);
-            rb.gravityScale = 1f;
+            rb.gravityScale = gravityScale;
         }
 
         public void DashCountReset()
@@ -619,7 +619,7 @@ namespace MainGame {
             {
                 if (isDashing || isSuperDashing || isDashing && isSuperDashing)
                 {
-                    rb.gravityScale = 1;
+                    rb.gravityScale = gravityScale;
                 }
             }
         }
